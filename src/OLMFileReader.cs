@@ -79,7 +79,7 @@ namespace lanroLor
 
         /// <summary>
         /// Fields are applied in order, and a later field replaces an earlier one on the same
-        /// property. When both are present, the note text becomes the subject in place of the name.
+        /// property. The note is the body, and the plain note, applied after it, replaces it.
         /// A date that cannot be parsed ends the method through the outer catch.
         /// </summary>
         public MapiTask CreateMapiTask(TaskInfoData taskInfoData)
@@ -104,7 +104,7 @@ namespace lanroLor
 
                     if (!string.IsNullOrEmpty(taskInfoData.OPFTaskCopyNote))
                     {
-                        mapiTask.Subject = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
+                        mapiTask.Body = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
                     }
 
                     if (!string.IsNullOrEmpty(taskInfoData.OPFTaskCopyNotePlain))
@@ -146,9 +146,7 @@ namespace lanroLor
                        
                         try
                         {
-                            // UTF8Encoding.ASCII is the ASCII encoding, so characters outside
-                            // ASCII in the ICS text become "?".
-                            Appointment appointment = Appointment.Load(new MemoryStream(UTF8Encoding.ASCII.GetBytes(appointmentInfoData.OPFCalendarEventGetStartTimeZoneICSData)));
+                            Appointment appointment = Appointment.Load(new MemoryStream(Encoding.UTF8.GetBytes(appointmentInfoData.OPFCalendarEventGetStartTimeZoneICSData)));
                             Aspose.Email.MailMessage m = new Aspose.Email.MailMessage();
                             m.AddAlternateView(appointment.RequestApointment());
                                 // The appointment is turned into a mail with the request as an
@@ -990,7 +988,7 @@ namespace lanroLor
             string emlpath = PathCombine(tempPath, "empemail.eml");
             // A failure inside createeml is swallowed. The load on the next line then reads
             // whatever is at emlpath and may throw to the caller.
-            createeml(emlpath, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, TempMessage.MessageInfo.Subject);
+            createeml(emlpath, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, ReverseUnSignedChar(TempMessage.MessageInfo.Subject));
             Aspose.Email.MailMessage mailMessage = Aspose.Email.MailMessage.Load(emlpath);
            
             if (TempMessage.MessageInfo.EmailAttachments != null && TempMessage.MessageInfo.EmailAttachments.Count > 0)
