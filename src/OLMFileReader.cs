@@ -208,7 +208,7 @@ namespace lanroLor
                             // The plain description is used only when no HTML body was set above.
                             if (mapiCalendar.BodyHtml == null)
                             {
-                                mapiCalendar.Body = appointmentInfoData.OPFCalendarEventCopyDescriptionPlain;
+                                mapiCalendar.Body = ReverseUnSignedChar(appointmentInfoData.OPFCalendarEventCopyDescriptionPlain);
                             }
                         }
                         catch { }
@@ -380,7 +380,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PersonalInfo.BusinessHomePage = contactInfoData.OPFContactCopyBusinessHomePage;
+                            mapicontact.PersonalInfo.BusinessHomePage = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessHomePage);
                         }
                         catch { }
                     }
@@ -389,7 +389,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.Business2TelephoneNumber = contactInfoData.OPFContactCopyBusinessPhone2;
+                            mapicontact.Telephones.Business2TelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessPhone2);
                         }
                         catch { }
                     }
@@ -407,7 +407,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.WorkAddress.City = contactInfoData.OPFContactCopyBusinessCity;
+                            mapicontact.PhysicalAddresses.WorkAddress.City = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessCity);
                         }
                         catch { }
                     }
@@ -416,7 +416,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ProfessionalInfo.CompanyName = contactInfoData.OPFContactCopyBusinessCompany;
+                            mapicontact.ProfessionalInfo.CompanyName = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessCompany);
                         }
                         catch { }
                     }
@@ -425,7 +425,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.BusinessTelephoneNumber = contactInfoData.OPFContactCopyBusinessPhone;
+                            mapicontact.Telephones.BusinessTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessPhone);
                         }
                         catch { }
                     }
@@ -434,7 +434,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.MobileTelephoneNumber = contactInfoData.OPFContactCopyCellPhone;
+                            mapicontact.Telephones.MobileTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyCellPhone);
                         }
                         catch { }
                     }
@@ -443,7 +443,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.WorkAddress.Country = contactInfoData.OPFContactCopyBusinessCountry;
+                            mapicontact.PhysicalAddresses.WorkAddress.Country = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessCountry);
                         }
                         catch { }
                     }
@@ -452,7 +452,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ProfessionalInfo.DepartmentName = contactInfoData.OPFContactCopyBusinessDepartment;
+                            mapicontact.ProfessionalInfo.DepartmentName = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessDepartment);
                         }
                         catch { }
                     }
@@ -461,7 +461,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ProfessionalInfo.OfficeLocation = contactInfoData.OPFContactCopyBusinessOffice;
+                            mapicontact.ProfessionalInfo.OfficeLocation = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessOffice);
                         }
                         catch { }
                     }
@@ -470,7 +470,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.WorkAddress.StateOrProvince = contactInfoData.OPFContactCopyBusinessState;
+                            mapicontact.PhysicalAddresses.WorkAddress.StateOrProvince = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessState);
                         }
                         catch { }
                     }
@@ -479,7 +479,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.WorkAddress.Street = contactInfoData.OPFContactCopyBusinessStreetAddress;
+                            mapicontact.PhysicalAddresses.WorkAddress.Street = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessStreetAddress);
                         }
                         catch { }
                     }
@@ -488,7 +488,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ProfessionalInfo.Title = contactInfoData.OPFContactCopyBusinessTitle;
+                            mapicontact.ProfessionalInfo.Title = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessTitle);
                         }
                         catch { }
                     }
@@ -497,7 +497,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.WorkAddress.PostalCode = contactInfoData.OPFContactCopyBusinessZip;
+                            mapicontact.PhysicalAddresses.WorkAddress.PostalCode = ReverseUnSignedChar(contactInfoData.OPFContactCopyBusinessZip);
                         }
                         catch { }
                     }
@@ -506,7 +506,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.DisplayName = contactInfoData.OPFContactCopyDisplayName;
+                            mapicontact.NameInfo.DisplayName = ReverseUnSignedChar(contactInfoData.OPFContactCopyDisplayName);
                         }
                         catch { }
                     }
@@ -515,7 +515,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.GivenName = contactInfoData.OPFContactCopyFirstName;
+                            mapicontact.NameInfo.GivenName = ReverseUnSignedChar(contactInfoData.OPFContactCopyFirstName);
                         }
                         catch { }
                     }
@@ -524,7 +524,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.Surname = contactInfoData.OPFContactCopyLastName;
+                            mapicontact.NameInfo.Surname = ReverseUnSignedChar(contactInfoData.OPFContactCopyLastName);
                         }
                         catch { }
                     }
@@ -533,7 +533,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Body = contactInfoData.OPFContactCopyNotes;
+                            mapicontact.Body = ReverseUnSignedChar(contactInfoData.OPFContactCopyNotes);
                         }
                         catch { }
                     }
@@ -544,7 +544,7 @@ namespace lanroLor
                         {
                             // When both notes fields are present, the plain notes replace the
                             // other notes.
-                            mapicontact.Body = contactInfoData.OPFContactCopyNotesPlain;
+                            mapicontact.Body = ReverseUnSignedChar(contactInfoData.OPFContactCopyNotesPlain);
                         }
                         catch { }
                     }
@@ -553,7 +553,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.HomeAddress.City = contactInfoData.OPFContactCopyHomeCity;
+                            mapicontact.PhysicalAddresses.HomeAddress.City = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeCity);
                         }
                         catch { }
                     }
@@ -562,7 +562,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.HomeAddress.StateOrProvince = contactInfoData.OPFContactCopyHomeState;
+                            mapicontact.PhysicalAddresses.HomeAddress.StateOrProvince = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeState);
                         }
                         catch { }
                     }
@@ -571,7 +571,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.HomeAddress.Street = contactInfoData.OPFContactCopyHomeStreetAddress;
+                            mapicontact.PhysicalAddresses.HomeAddress.Street = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeStreetAddress);
                         }
                         catch { }
                     }
@@ -580,7 +580,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.HomeAddress.PostalCode = contactInfoData.OPFContactCopyHomeZip;
+                            mapicontact.PhysicalAddresses.HomeAddress.PostalCode = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeZip);
                         }
                         catch { }
                     }
@@ -592,7 +592,7 @@ namespace lanroLor
                             // The whole children text goes into a single array entry. It is not
                             // split.
                             mapicontact.PersonalInfo.Children = new string[1];
-                            mapicontact.PersonalInfo.Children[0] = contactInfoData.OPFContactCopyChildren;
+                            mapicontact.PersonalInfo.Children[0] = ReverseUnSignedChar(contactInfoData.OPFContactCopyChildren);
                         }
                         catch { }
                     }
@@ -601,7 +601,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ElectronicAddresses.HomeFax.FaxNumber = contactInfoData.OPFContactCopyHomeFax;
+                            mapicontact.ElectronicAddresses.HomeFax.FaxNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeFax);
                         }
                         catch { }
                     }
@@ -610,7 +610,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.HomeTelephoneNumber = contactInfoData.OPFContactCopyHomePhone;
+                            mapicontact.Telephones.HomeTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomePhone);
                         }
                         catch { }
                     }
@@ -619,7 +619,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.Home2TelephoneNumber = contactInfoData.OPFContactCopyHomePhone2;
+                            mapicontact.Telephones.Home2TelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomePhone2);
                         }
                         catch { }
                     }
@@ -628,7 +628,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PersonalInfo.PersonalHomePage = contactInfoData.OPFContactCopyHomeWebPage;
+                            mapicontact.PersonalInfo.PersonalHomePage = ReverseUnSignedChar(contactInfoData.OPFContactCopyHomeWebPage);
                         }
                         catch { }
                     }
@@ -637,7 +637,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.MiddleName = contactInfoData.OPFContactCopyMiddleName;
+                            mapicontact.NameInfo.MiddleName = ReverseUnSignedChar(contactInfoData.OPFContactCopyMiddleName);
                         }
                         catch { }
                     }
@@ -646,7 +646,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.Nickname = contactInfoData.OPFContactCopyNickName;
+                            mapicontact.NameInfo.Nickname = ReverseUnSignedChar(contactInfoData.OPFContactCopyNickName);
                         }
                         catch { }
                     }
@@ -655,7 +655,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.OtherAddress.City = contactInfoData.OPFContactCopyOtherCity;
+                            mapicontact.PhysicalAddresses.OtherAddress.City = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherCity);
                         }
                         catch { }
                     }
@@ -664,7 +664,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.OtherAddress.Country = contactInfoData.OPFContactCopyOtherCountry;
+                            mapicontact.PhysicalAddresses.OtherAddress.Country = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherCountry);
                         }
                         catch { }
                     }
@@ -673,7 +673,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.ElectronicAddresses.PrimaryFax.FaxNumber = contactInfoData.OPFContactCopyOtherFax;
+                            mapicontact.ElectronicAddresses.PrimaryFax.FaxNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherFax);
                         }
                         catch { }
                     }
@@ -682,7 +682,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.CompanyMainTelephoneNumber = contactInfoData.OPFContactCopyOtherPhone;
+                            mapicontact.Telephones.CompanyMainTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherPhone);
                         }
                         catch { }
                     }
@@ -691,7 +691,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.OtherAddress.StateOrProvince = contactInfoData.OPFContactCopyOtherState;
+                            mapicontact.PhysicalAddresses.OtherAddress.StateOrProvince = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherState);
                         }
                         catch { }
                     }
@@ -700,7 +700,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.OtherAddress.Street = contactInfoData.OPFContactCopyOtherStreetAddress;
+                            mapicontact.PhysicalAddresses.OtherAddress.Street = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherStreetAddress);
                         }
                         catch { }
                     }
@@ -709,7 +709,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PhysicalAddresses.OtherAddress.PostalCode = contactInfoData.OPFContactCopyOtherZip;
+                            mapicontact.PhysicalAddresses.OtherAddress.PostalCode = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherZip);
                         }
                         catch { }
                     }
@@ -719,7 +719,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.PagerTelephoneNumber = contactInfoData.OPFContactCopyPager;
+                            mapicontact.Telephones.PagerTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyPager);
                         }
                         catch { }
                     }
@@ -728,7 +728,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.RadioTelephoneNumber = contactInfoData.OPFContactCopyRadioPhone;
+                            mapicontact.Telephones.RadioTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyRadioPhone);
                         }
                         catch { }
                     }
@@ -738,7 +738,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.Initials = contactInfoData.OPFContactCopySetNameSuffix;
+                            mapicontact.NameInfo.Initials = ReverseUnSignedChar(contactInfoData.OPFContactCopySetNameSuffix);
                         }
                         catch { }
                     }
@@ -747,7 +747,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.PersonalInfo.SpouseName = contactInfoData.OPFContactCopySpousesName;
+                            mapicontact.PersonalInfo.SpouseName = ReverseUnSignedChar(contactInfoData.OPFContactCopySpousesName);
                         }
                         catch { }
                     }
@@ -758,7 +758,7 @@ namespace lanroLor
                         {
                             // This runs after the business title, so when both are present the
                             // contact title is the one kept.
-                            mapicontact.ProfessionalInfo.Title = contactInfoData.OPFContactCopyTitle;
+                            mapicontact.ProfessionalInfo.Title = ReverseUnSignedChar(contactInfoData.OPFContactCopyTitle);
                         }
                         catch { }
                     }
@@ -1007,7 +1007,7 @@ namespace lanroLor
                         {
                             if (att.Name.ToLower().ToString() == "opfattachmentname")
                             {
-                                attachmentName = att.Value.ToString();
+                                attachmentName = ReverseUnSignedChar(att.Value.ToString());
                             }
                             else if (att.Name.ToLower().ToString() == "opfattachmenturl")
                             {
@@ -1302,11 +1302,11 @@ namespace lanroLor
                             }
                             else if (d.Name == "OPFContactEmailAddressAddress")
                             {
-                                emailItem.Address = d.Value;
+                                emailItem.Address = ReverseUnSignedChar(d.Value);
                             }
                             else if (d.Name == "OPFContactEmailAddressName")
                             {
-                                emailItem.Name = d.Value;
+                                emailItem.Name = ReverseUnSignedChar(d.Value);
                             }
                         }
 
@@ -1325,11 +1325,11 @@ namespace lanroLor
                             }
                             else if (d.Name == "OPFContactEmailAddressAddress")
                             {
-                                emailItem.Address = d.Value;
+                                emailItem.Address = ReverseUnSignedChar(d.Value);
                             }
                             else if (d.Name == "OPFContactEmailAddressName")
                             {
-                                emailItem.Name = d.Value;
+                                emailItem.Name = ReverseUnSignedChar(d.Value);
                             }
                         }
 
@@ -1348,11 +1348,11 @@ namespace lanroLor
                             }
                             else if (d.Name == "OPFCalendarAttendeeAddress")
                             {
-                                emailItem.Address = d.Value;
+                                emailItem.Address = ReverseUnSignedChar(d.Value);
                             }
                             else if (d.Name == "OPFCalendarAttendeeName")
                             {
-                                emailItem.Name = d.Value;
+                                emailItem.Name = ReverseUnSignedChar(d.Value);
                             }
                         }
 
@@ -1487,7 +1487,7 @@ namespace lanroLor
                                 {
                                     OLMEmailAddress emailItem = new OLMEmailAddress();
                                     eInfo.ToEmailAddress = new List<OLMEmailAddress>();
-                                    emailItem.Name = item.Value;
+                                    emailItem.Name = ReverseUnSignedChar(item.Value);
                                     emailItem.Address = "";
                                     eInfo.ToEmailAddress.Add(emailItem);
                                 }
@@ -2776,7 +2776,7 @@ namespace lanroLor
                             {
                                 if (att.Name.ToLower().ToString() == "opfattachmentname")
                                 {
-                                    attachmentName = att.Value.ToString();
+                                    attachmentName = ReverseUnSignedChar(att.Value.ToString());
                                 }
                                 else if (att.Name.ToLower().ToString() == "opfattachmenturl")
                                 {
@@ -2874,7 +2874,7 @@ namespace lanroLor
                             {
                                 if (att.Name.ToLower().ToString() == "opfattachmentname")
                                 {
-                                    attachmentName = att.Value.ToString();
+                                    attachmentName = ReverseUnSignedChar(att.Value.ToString());
                                 }
                                 else if (att.Name.ToLower().ToString() == "opfattachmenturl")
                                 {

@@ -13,10 +13,10 @@ namespace lanroLor.Tests
         public void ContactsFileGivesEachContactWithNamesAddressesPhonesAndPlaces()
         {
             OLMMessageInfo info = Olm.Parse(reader, Olm.Item("contact",
-                "<OPFContactCopyDisplayName>Bob Stone</OPFContactCopyDisplayName><OPFContactCopyFirstName>Bob</OPFContactCopyFirstName><OPFContactCopyLastName>Stone</OPFContactCopyLastName>"
-                + "<OPFContactCopyDefaultEmailAddress><contactEmailAddress OPFContactEmailAddressAddress=\"bob@example.com\" OPFContactEmailAddressName=\"Bob\"/>"
+                "<OPFContactCopyDisplayName>Bob &amp; Ann Stone</OPFContactCopyDisplayName><OPFContactCopyFirstName>Bob</OPFContactCopyFirstName><OPFContactCopyLastName>Stone</OPFContactCopyLastName>"
+                + "<OPFContactCopyDefaultEmailAddress><contactEmailAddress OPFContactEmailAddressAddress=\"bob@example.com\" OPFContactEmailAddressName=\"Bob &amp; Ann\"/>"
                 + "<contactEmailAddress OPFContactEmailAddressAddress=\"second@example.com\"/></OPFContactCopyDefaultEmailAddress>"
-                + "<OPFContactCopyEmailAddressList1><contactEmailAddress OPFContactEmailAddressAddress=\"work@example.com\"/></OPFContactCopyEmailAddressList1>"
+                + "<OPFContactCopyEmailAddressList1><contactEmailAddress OPFContactEmailAddressAddress=\"r&amp;d@example.com\"/></OPFContactCopyEmailAddressList1>"
                 + "<OPFContactCopyEmailAddressList2><contactEmailAddress OPFContactEmailAddressAddress=\"home@example.com\"/></OPFContactCopyEmailAddressList2>"
                 + "<OPFContactCopyBusinessPhone>555 0100</OPFContactCopyBusinessPhone><OPFContactCopyCellPhone>555 0101</OPFContactCopyCellPhone>"
                 + "<OPFContactCopyBusinessCity>Porto</OPFContactCopyBusinessCity><OPFContactCopyHomeStreetAddress>1 Rua Nova</OPFContactCopyHomeStreetAddress>",
@@ -24,9 +24,9 @@ namespace lanroLor.Tests
 
             Assert.Equal(2, info.ContactInfo.Count);
             MapiContact contact = reader.CreateMapiContact(info.ContactInfo[0]);
-            Assert.Equal(new[] { "Bob Stone", "Bob", "Stone" }, new[] { contact.NameInfo.DisplayName, contact.NameInfo.GivenName, contact.NameInfo.Surname });
-            Assert.Equal("Bob", contact.ElectronicAddresses.Email1.DisplayName);
-            Assert.Equal(new[] { "bob@example.com", "work@example.com", "home@example.com" },
+            Assert.Equal(new[] { "Bob & Ann Stone", "Bob", "Stone" }, new[] { contact.NameInfo.DisplayName, contact.NameInfo.GivenName, contact.NameInfo.Surname });
+            Assert.Equal("Bob & Ann", contact.ElectronicAddresses.Email1.DisplayName);
+            Assert.Equal(new[] { "bob@example.com", "r&d@example.com", "home@example.com" },
                 new[] { contact.ElectronicAddresses.Email1.EmailAddress, contact.ElectronicAddresses.Email2.EmailAddress, contact.ElectronicAddresses.Email3.EmailAddress });
             Assert.Equal(new[] { "555 0100", "555 0101" }, new[] { contact.Telephones.BusinessTelephoneNumber, contact.Telephones.MobileTelephoneNumber });
             Assert.Equal("Porto", contact.PhysicalAddresses.WorkAddress.City);
@@ -41,8 +41,8 @@ namespace lanroLor.Tests
             OLMMessageInfo info = Olm.Parse(reader, Olm.Item("appointment",
                 "<OPFCalendarEventGetStartTimeZoneICSData>" + ics + "</OPFCalendarEventGetStartTimeZoneICSData>"
                 + "<OPFCalendarEventCopyLocation>Room 4</OPFCalendarEventCopyLocation><OPFCalendarEventCopyOrganizer>ann@example.com</OPFCalendarEventCopyOrganizer>"
-                + "<OPFCalendarEventCopyAttendeeList><appointmentAttendee OPFCalendarAttendeeAddress=\"bob@example.com\" OPFCalendarAttendeeName=\"Bob\" OPFCalendarAttendeeType=\"2\"/>"
-                + "<appointmentAttendee OPFCalendarAttendeeAddress=\"carol@example.com\" OPFCalendarAttendeeName=\"Carol\"/></OPFCalendarEventCopyAttendeeList>"
+                + "<OPFCalendarEventCopyAttendeeList><appointmentAttendee OPFCalendarAttendeeAddress=\"bob@example.com\" OPFCalendarAttendeeName=\"Bob &amp; Co\" OPFCalendarAttendeeType=\"2\"/>"
+                + "<appointmentAttendee OPFCalendarAttendeeAddress=\"carol&amp;co@example.com\" OPFCalendarAttendeeName=\"Carol\"/></OPFCalendarEventCopyAttendeeList>"
                 + "<OPFCalendarEventCopyDescription>&lt;b&gt;Agenda&lt;/b&gt;</OPFCalendarEventCopyDescription><OPFCalendarEventCopyDescriptionPlain>Agenda</OPFCalendarEventCopyDescriptionPlain>"));
 
             MapiCalendar appointment = reader.CreateMapiAppointment(info.appointmentList[0]);
@@ -50,7 +50,7 @@ namespace lanroLor.Tests
             Assert.Equal("Café", appointment.Subject);
             Assert.Equal(new DateTime(2024, 3, 12, 10, 0, 0), appointment.StartDate);
             Assert.Equal("Room 4", appointment.Location);
-            Assert.Equal(new[] { "bob@example.com MAPI_TO", "carol@example.com MAPI_TO" }, appointment.Attendees.AppointmentRecipients.Select(r => r.EmailAddress + " " + r.RecipientType));
+            Assert.Equal(new[] { "Bob & Co bob@example.com MAPI_TO", "Carol carol&co@example.com MAPI_TO" }, appointment.Attendees.AppointmentRecipients.Select(r => r.DisplayName + " " + r.EmailAddress + " " + r.RecipientType));
             MapiRecipient organizer = Assert.Single(appointment.Recipients);
             Assert.Equal("ann@example.com " + MapiRecipientType.MAPI_ORIG, organizer.EmailAddress + " " + organizer.RecipientType);
             Assert.Equal("<b>Agenda</b>", appointment.BodyHtml);
@@ -61,11 +61,12 @@ namespace lanroLor.Tests
         public void AppointmentReminderDeltaThatIsNoIntegerKeepsEarlierFieldsAndLosesLaterOnes()
         {
             OLMMessageInfo info = Olm.Parse(reader, Olm.Item("appointment",
-                "<OPFCalendarEventCopySummary>Lost</OPFCalendarEventCopySummary><OPFCalendarEventCopyReminderDelta>soon</OPFCalendarEventCopyReminderDelta>"
+                "<OPFCalendarEventCopyDescriptionPlain>Bring A &amp; B</OPFCalendarEventCopyDescriptionPlain><OPFCalendarEventCopySummary>Lost</OPFCalendarEventCopySummary><OPFCalendarEventCopyReminderDelta>soon</OPFCalendarEventCopyReminderDelta>"
                 + "<OPFCalendarEventCopyEndTime>2024-03-12T11:00:00</OPFCalendarEventCopyEndTime>"));
 
             MapiCalendar appointment = reader.CreateMapiAppointment(info.appointmentList[0]);
 
+            Assert.Equal("Bring A & B", appointment.Body);
             Assert.Equal(new DateTime(2024, 3, 12, 11, 0, 0), appointment.EndDate);
             Assert.Null(appointment.Subject);
         }

@@ -12,7 +12,7 @@ namespace lanroLor.Tests
     {
         static string Addresses(string element, string address)
         {
-            return "<" + element + "><emailAddress OPFContactEmailAddressAddress=\"" + address + "\" OPFContactEmailAddressName=\"N\"/></" + element + ">";
+            return "<" + element + "><emailAddress OPFContactEmailAddressAddress=\"" + address + "\" OPFContactEmailAddressName=\"N &amp; M\"/></" + element + ">";
         }
 
         static MapiMessage Convert(OLMFileReader reader)
@@ -27,20 +27,23 @@ namespace lanroLor.Tests
             OLMFileReader reader = Olm.OpenArchive("Inbox/m1.xml", Olm.Item("email",
                 "<OPFMessageCopySubject>Q&amp;A</OPFMessageCopySubject>"
                 + Addresses("OPFMessageCopyFromAddresses", "ann@example.com")
-                + Addresses("OPFMessageCopyToAddresses", "bob@example.com")
+                + Addresses("OPFMessageCopyToAddresses", "b&amp;b@example.com")
                 + Addresses("OPFMessageCopyCCAddresses", "carol@example.com")
                 + "<OPFMessageGetHasHTML>1E0</OPFMessageGetHasHTML><OPFMessageCopyHTMLBody>&lt;p&gt;Hi&lt;/p&gt;</OPFMessageCopyHTMLBody><OPFMessageCopyBody>Hi</OPFMessageCopyBody>"
-                + "<OPFMessageCopyAttachmentList><messageAttachment OPFAttachmentName=\"a.txt\" OPFAttachmentURL=\"Files/a.txt\"/>"
+                + "<OPFMessageCopyAttachmentList><messageAttachment OPFAttachmentName=\"R&amp;D.txt\" OPFAttachmentURL=\"Files/a.txt\"/>"
                 + "<messageAttachment OPFAttachmentName=\"gone.pdf\" OPFAttachmentURL=\"Files/gone.pdf\"/></OPFMessageCopyAttachmentList>"),
                 "Files/a.txt", "attached text");
+            ArchiveFileInfo entry = reader.zipfile.ArchiveFileData[0];
+            OLMMessageInfo message = reader.ExtractOLMMessageNew(reader.zipfile, entry, entry.FileName);
 
-            MapiMessage mail = Convert(reader);
+            MapiMessage mail = reader.CreateMapiMessage(message);
 
             Assert.Equal("Q&A", mail.Subject);
             Assert.Equal("ann@example.com", mail.SenderEmailAddress);
-            Assert.Equal(new[] { "bob@example.com MAPI_TO", "carol@example.com MAPI_CC" }, mail.Recipients.Select(r => r.EmailAddress + " " + r.RecipientType));
+            Assert.Equal(new[] { "N & M b&b@example.com MAPI_TO", "N & M carol@example.com MAPI_CC" }, mail.Recipients.Select(r => r.DisplayName + " " + r.EmailAddress + " " + r.RecipientType));
             Assert.Equal("<p>Hi</p>", mail.BodyHtml);
-            Assert.Equal("a.txt", Assert.Single(mail.Attachments).Name);
+            Assert.Equal("R&D.txt", message.MessageInfo.EmailAttachments[0].attachmentName);
+            Assert.Equal("R&D.txt", Assert.Single(mail.Attachments).Name);
             Assert.Equal("attached text", Encoding.UTF8.GetString(mail.Attachments[0].Content));
         }
 
@@ -70,15 +73,16 @@ namespace lanroLor.Tests
             };
 
             OLMMessageInfo message = Olm.Parse(reader, Olm.Item("email",
-                "<OPFMessageCopyAttachmentList><messageAttachment OPFAttachmentName=\"agenda.txt\" OPFAttachmentURL=\"Elsewhere/agenda.txt\"/></OPFMessageCopyAttachmentList>"));
+                "<OPFMessageCopyAttachmentList><messageAttachment OPFAttachmentName=\"Agenda &amp; notes.txt\" OPFAttachmentURL=\"Elsewhere/agenda.txt\"/></OPFMessageCopyAttachmentList>"));
 
             Assert.Equal(attachment, message.MessageInfo.EmailAttachments[0].FullPath);
+            Assert.Equal("Agenda & notes.txt", message.MessageInfo.EmailAttachments[0].attachmentName);
         }
 
         [Fact]
         public void ExtractOLMMessageReadsAnEntryAlreadyExtractedUnderTempPath()
         {
-            OLMFileReader reader = Olm.OpenArchive("Inbox/m1.xml", Olm.Item("email", "<OPFMessageCopySubject>Hello</OPFMessageCopySubject>"));
+            OLMFileReader reader = Olm.OpenArchive("Inbox/m1.xml", Olm.Item("email", "<OPFMessageCopySubject>Hello</OPFMessageCopySubject><OPFMessageCopyDisplayTo>Sales &amp; Ops</OPFMessageCopyDisplayTo>"));
             ArchiveFileInfo entry = reader.zipfile.ArchiveFileData[0];
             reader.zipfile.ExtractFiles(reader.tempPath, entry.FileName);
 
@@ -86,6 +90,7 @@ namespace lanroLor.Tests
 
             Assert.Equal("email", message.messagetype);
             Assert.Equal("Hello", message.MessageInfo.Subject);
+            Assert.Equal("Sales & Ops", Assert.Single(message.MessageInfo.ToEmailAddress).Name);
         }
     }
 }
