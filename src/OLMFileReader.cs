@@ -682,7 +682,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.Telephones.CompanyMainTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherPhone);
+                            mapicontact.Telephones.OtherTelephoneNumber = ReverseUnSignedChar(contactInfoData.OPFContactCopyOtherPhone);
                         }
                         catch { }
                     }
@@ -738,7 +738,7 @@ namespace lanroLor
                     {
                         try
                         {
-                            mapicontact.NameInfo.Initials = ReverseUnSignedChar(contactInfoData.OPFContactCopySetNameSuffix);
+                            mapicontact.NameInfo.Generation = ReverseUnSignedChar(contactInfoData.OPFContactCopySetNameSuffix);
                         }
                         catch { }
                     }
@@ -2230,7 +2230,7 @@ namespace lanroLor
                             }
                             break;
                         case ("OPFCalendarEventCopyEndTimeZone"):
-                            aInfo.OPFCalendarEventCopyEndTimeZone = convertStringToDateTime(item.Value).ToString();
+                            aInfo.OPFCalendarEventCopyEndTimeZone = item.Value;
                             if (string.IsNullOrEmpty(aInfo.OPFCalendarEventCopyEndTimeZone))
                             {
                                 aInfo.OPFCalendarEventCopyEndTimeZone = null;
@@ -2550,6 +2550,7 @@ namespace lanroLor
             str = str.Replace('\x0008', ' ');
             str = str.Replace('\x0009', ' ');
             str = str.Replace('\x0010', ' ');
+            str = System.Text.RegularExpressions.Regex.Replace(str, "[\u000B\u000C\u000E-\u001F]", " ");
 
             // Remove NUL chracter
             str = str.Replace("\0", string.Empty);
@@ -2570,17 +2571,15 @@ namespace lanroLor
                 str = str.Replace("--ANDSPACE--", "&nbsp");
                 str = str.Replace("-lt-adv-gt-", "<adv>");
                 str = str.Replace("-lt-ADV-gt-", "<ADV>");
-                // "--AND--" is turned back into "&" before the entities are decoded, so entity
-                // text that was escaped is decoded in this pass. For example, "--AND--amp;lt;"
-                // becomes "&amp;lt;", then "&lt;", then "<".
+                // "--AND--" is turned back into "&" before the entities are decoded. For example,
+                // "--AND--amp;lt;" becomes "&amp;lt;", then "&lt;".
                 str = str.Replace("--AND--", "&");
                 str = str.Replace("&apos;", "'");
                 str = str.Replace("&quot;", "\"");
-                // "&amp;" is decoded before "&lt;" and "&gt;", so a doubly escaped "&amp;gt;" ends
-                // up as ">".
-                str = str.Replace("&amp;", "&");
                 str = str.Replace("&lt;", "<");
                 str = str.Replace("&gt;", ">");
+                // "&amp;" is decoded last, so entity text that was escaped stays entity text.
+                str = str.Replace("&amp;", "&");
             }
             else
             {
@@ -2739,10 +2738,11 @@ namespace lanroLor
                         }
                         try
                         {
-                            XmlReader r = XmlReader.Create(messageExtractedFilePath);
-                            XDocument x = XDocument.Load(r);
-                            message = ParseOLMFile(x.Root);
-                            r.Close();
+                            using (XmlReader r = XmlReader.Create(messageExtractedFilePath))
+                            {
+                                XDocument x = XDocument.Load(r);
+                                message = ParseOLMFile(x.Root);
+                            }
                         }
                         catch
                         {
@@ -2838,9 +2838,11 @@ namespace lanroLor
                         try
                         {
 
-                            XDocument x = XDocument.Load(XmlReader.Create(_olm_message_FilePath));
-                            message = ParseOLMFile(x.Root);
-                         
+                            using (XmlReader r = XmlReader.Create(_olm_message_FilePath))
+                            {
+                                XDocument x = XDocument.Load(r);
+                                message = ParseOLMFile(x.Root);
+                            }
                         }
                         catch
                         {
@@ -2922,11 +2924,11 @@ namespace lanroLor
                 r1.Close();
                 System.IO.File.WriteAllText(sFilePath, fileContent);
 
-                XmlReader r = XmlReader.Create(sFilePath);
-                XDocument x = XDocument.Load(r);
-                message = ParseOLMFile(x.Root);
-
-                r.Close();
+                using (XmlReader r = XmlReader.Create(sFilePath))
+                {
+                    XDocument x = XDocument.Load(r);
+                    message = ParseOLMFile(x.Root);
+                }
 
             }
             catch (Exception)

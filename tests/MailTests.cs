@@ -25,7 +25,7 @@ namespace lanroLor.Tests
         public void MailFromArchiveKeepsHeadersHtmlBodyAndTheAttachmentFoundInIt()
         {
             OLMFileReader reader = Olm.OpenArchive("Inbox/m1.xml", Olm.Item("email",
-                "<OPFMessageCopySubject>Q&amp;A</OPFMessageCopySubject>"
+                "<OPFMessageCopySubject>Q&amp;A\u000Cday</OPFMessageCopySubject>"
                 + Addresses("OPFMessageCopyFromAddresses", "ann@example.com")
                 + Addresses("OPFMessageCopyToAddresses", "b&amp;b@example.com")
                 + Addresses("OPFMessageCopyCCAddresses", "carol@example.com")
@@ -38,7 +38,7 @@ namespace lanroLor.Tests
 
             MapiMessage mail = reader.CreateMapiMessage(message);
 
-            Assert.Equal("Q&A", mail.Subject);
+            Assert.Equal("Q&A day", mail.Subject);
             Assert.Equal("ann@example.com", mail.SenderEmailAddress);
             Assert.Equal(new[] { "N & M b&b@example.com MAPI_TO", "N & M carol@example.com MAPI_CC" }, mail.Recipients.Select(r => r.DisplayName + " " + r.EmailAddress + " " + r.RecipientType));
             Assert.Equal("<p>Hi</p>", mail.BodyHtml);

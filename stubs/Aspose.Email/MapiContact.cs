@@ -25,7 +25,7 @@ namespace Aspose.Email.Mapi
         public string MiddleName { get; set; }
         public string Surname { get; set; }
         public string Nickname { get; set; }
-        public string Initials { get; set; }
+        public string Generation { get; set; }
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ namespace Aspose.Email.Mapi
         public string AssistantTelephoneNumber { get; set; }
         public string BusinessTelephoneNumber { get; set; }
         public string Business2TelephoneNumber { get; set; }
-        public string CompanyMainTelephoneNumber { get; set; }
+        public string OtherTelephoneNumber { get; set; }
         public string HomeTelephoneNumber { get; set; }
         public string Home2TelephoneNumber { get; set; }
         public string MobileTelephoneNumber { get; set; }
