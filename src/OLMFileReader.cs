@@ -281,7 +281,6 @@ namespace lanroLor
 
             try
             {
-                StringBuilder tmpcontactInfo = new StringBuilder();
                 if (contactInfoData != null)
                 {
                    
@@ -993,10 +992,8 @@ namespace lanroLor
            
             if (TempMessage.MessageInfo.EmailAttachments != null && TempMessage.MessageInfo.EmailAttachments.Count > 0)
             {
-                int tempindex = 0;
                 foreach (Attachments attachment in TempMessage.MessageInfo.EmailAttachments)
                 {
-                    tempindex++;
                     try
                     {
                         string attachmentName = "";
@@ -1005,13 +1002,13 @@ namespace lanroLor
 
                         foreach (NodeAttibute att in attachment.Attachment)
                         {
-                            if (att.Name.ToLower().ToString() == "opfattachmentname")
+                            if (att.Name.ToLower() == "opfattachmentname")
                             {
-                                attachmentName = ReverseUnSignedChar(att.Value.ToString());
+                                attachmentName = ReverseUnSignedChar(att.Value);
                             }
-                            else if (att.Name.ToLower().ToString() == "opfattachmenturl")
+                            else if (att.Name.ToLower() == "opfattachmenturl")
                             {
-                                attachmentArchivePath = ReverseUnSignedChar(att.Value.ToString());
+                                attachmentArchivePath = ReverseUnSignedChar(att.Value);
                             }
                         }
 
@@ -1147,8 +1144,7 @@ namespace lanroLor
                             // segment of each listed file, ignoring case. When the URL has no
                             // segment, the attachment's display name is used. A null URL makes
                             // GetLastPathSegment throw, and the outer catch ends the search.
-                            string fileName = attachmentArchivePath;
-                            fileName = GetLastPathSegment(attachmentArchivePath);
+                            string fileName = GetLastPathSegment(attachmentArchivePath);
 
                             if(string.IsNullOrEmpty(fileName))
                             {
@@ -2758,14 +2754,12 @@ namespace lanroLor
 
             }
 
-            int index = 0;
             try
             {
                 if (message.MessageInfo != null && message.MessageInfo.EmailAttachments != null)
                 {
                     foreach (Attachments attachment in message.MessageInfo.EmailAttachments)
                     {
-                        index++;
                         try
                         {
                             string attachmentName = "";
@@ -2774,13 +2768,13 @@ namespace lanroLor
 
                             foreach (NodeAttibute att in attachment.Attachment)
                             {
-                                if (att.Name.ToLower().ToString() == "opfattachmentname")
+                                if (att.Name.ToLower() == "opfattachmentname")
                                 {
-                                    attachmentName = ReverseUnSignedChar(att.Value.ToString());
+                                    attachmentName = ReverseUnSignedChar(att.Value);
                                 }
-                                else if (att.Name.ToLower().ToString() == "opfattachmenturl")
+                                else if (att.Name.ToLower() == "opfattachmenturl")
                                 {
-                                    attachmentArchivePath = ReverseUnSignedChar(att.Value.ToString());
+                                    attachmentArchivePath = ReverseUnSignedChar(att.Value);
                                 }
                             }
 
@@ -2858,14 +2852,12 @@ namespace lanroLor
 
             }
 
-            int index = 0;
             try
             {
                 if (message.MessageInfo != null && message.MessageInfo.EmailAttachments != null)
                 {
                     foreach (Attachments attachment in message.MessageInfo.EmailAttachments)
                     {
-                        index++;
                         try
                         {
                             string attachmentName = "";
@@ -2874,13 +2866,13 @@ namespace lanroLor
 
                             foreach (NodeAttibute att in attachment.Attachment)
                             {
-                                if (att.Name.ToLower().ToString() == "opfattachmentname")
+                                if (att.Name.ToLower() == "opfattachmentname")
                                 {
-                                    attachmentName = ReverseUnSignedChar(att.Value.ToString());
+                                    attachmentName = ReverseUnSignedChar(att.Value);
                                 }
-                                else if (att.Name.ToLower().ToString() == "opfattachmenturl")
+                                else if (att.Name.ToLower() == "opfattachmenturl")
                                 {
-                                    attachmentArchivePath = ReverseUnSignedChar(att.Value.ToString());
+                                    attachmentArchivePath = ReverseUnSignedChar(att.Value);
                                 }
                             }
 
