@@ -3005,13 +3005,13 @@ namespace lanroLor
                         message.messagetype = "task";
                         if (item.HasElements)
                         {
-                            TaskInfoData taskITem = new TaskInfoData();
+                            TaskInfoData taskItem = new TaskInfoData();
                             try
                             {
-                                taskITem = ParseTaskData(item);
+                                taskItem = ParseTaskData(item);
                             }
                             catch { }
-                            taskList.Add(taskITem);
+                            taskList.Add(taskItem);
                         }
                         break;
                     case ("note"):
